@@ -1,0 +1,25 @@
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class ScreenPositionHelper : MonoBehaviour
+{
+	public ScreenPositionHelper()
+	{
+	}
+
+	/// <summary>
+	/// Maps a 0..1 viewport position to pixels without clamping, e.g. (0.5, 0.25) on 1920x1080
+	/// gives (960, 270).
+	/// </summary>
+	public static Vector2 NormalViewPos(Vector2 pos)
+	{
+		Vector2 result;
+		result = default(Vector2);
+		result = new Vector2(pos.x * Screen.width, pos.y * Screen.height);
+		return (Vector2)result;
+	}
+	
+	public void  Main (){}
+}
