@@ -1,16 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class BuildTests
 {
-	static void Run(float seconds)
-	{
-		for (int frame = 0; frame < Mathf.Round(seconds * 60); frame++)
-			Engine.Frame(1 / 60f);
-	}
-
 	[Fact]
 	public void NormalViewPosMapsViewportToPixels()
 	{
@@ -40,18 +32,18 @@ public class BuildTests
 		});
 		Engine.Load(9);
 		body.transform.position = new Vector3(0, 0.5f, 0);
-		Run(0.5f);
+		Play.Run(0.5f);
 		body.transform.position = new Vector3(0, 50, 0);
-		Run(1);
+		Play.Run(1);
 		Assert.False(ringCamera.activeSelf);
 		body.transform.position = new Vector3(0, 0.5f, 0);
 		body.GetComponent<Rigidbody>().velocity = Vector3.zero;
-		Run(0.9f);
+		Play.Run(0.9f);
 		Assert.False(ringCamera.activeSelf);
-		Run(0.3f);
+		Play.Run(0.3f);
 		Assert.True(ringCamera.activeSelf);
 		body.transform.position = new Vector3(0, 50, 0);
-		Run(0.1f);
+		Play.Run(0.1f);
 		Assert.False(ringCamera.activeSelf);
 	}
 }
