@@ -113,6 +113,7 @@ public class HUDScript : MonoBehaviour
                 comboostMeterShade.SetActive(true);
                 comboostText.SetActive(true);
             }
+            InitFuel();
         }
         boostMat = new Material(boostMeter.renderer.material);
         boostMeter.renderer.material = boostMat;
@@ -301,6 +302,7 @@ public class HUDScript : MonoBehaviour
         totalSpeed = !targetScript.oneGrounded
                          ? targetScript.velMag
                          : Mathf.Max(Mathf.Abs(targetScript.forwardSpeed), Mathf.Abs(targetScript.sideSpeed));
+        FuelConsumptions(totalSpeed);
         // Capped at 9999 so the readout never exceeds four digits.
         speedometerText.text = Mathf.Min(9999, Mathf.Round(totalSpeed*speedUnit)).ToString();
         if (speedometerShadow) speedometerShadowText.text = speedometerText.text;
