@@ -112,6 +112,7 @@ public class VehicleTests
 		PlayerPrefs.SetInt("Fuel", 0);
 		Play.Run(2);
 		Assert.True(hud.gameOverController.activeSelf);
+		Assert.True(hud.FuelMeter.animation.IsPlaying("PopUpCash"));
 		Assert.Equal(0, Time.timeScale);
 	}
 }
