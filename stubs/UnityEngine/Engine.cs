@@ -154,7 +154,7 @@ namespace UnityEngine
 					BoxCollider wall = other.GetComponent<BoxCollider>();
 					if (!box || !wall || other == body)
 						continue;
-					Vector3 a = body.transform.position + box.center, b = other.transform.position + wall.center, depth = Vector3.zero;
+					Vector3 a = body.transform.position, b = other.transform.position, depth = Vector3.zero;
 					int axis = 0;
 					for (int i = 0; i < 3; i++)
 					{

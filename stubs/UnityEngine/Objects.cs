@@ -239,8 +239,6 @@ namespace UnityEngine
 	public class BoxCollider : Component
 	{
 		public Vector3 size = new Vector3(1, 1, 1);
-
-		public Vector3 center;
 	}
 
 	public class Collision
