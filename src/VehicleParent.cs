@@ -140,7 +140,7 @@ public class VehicleParent : MonoBehaviour
 			float handbrake = Mathf.Max(ebrake, ebrakeHeld ? 1 : 0);
 			velocity -= transform.right * Vector3.Dot(velocity, transform.right) * Mathf.Min(1, Mathf.Lerp(grip, handbrakeGrip, handbrake) * dt);
 		}
-		else if(!grounded)
+		else
 			transform.rotation = transform.rotation * Quaternion.Euler(pitch * flipSpeed * dt, 0, 0);
 		boosting = boostHeld && boost > 0;
 		if(boosting)
