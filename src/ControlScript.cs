@@ -286,7 +286,8 @@ public class ControlScript : MonoBehaviour
 
 	public void StopRefresh()
 	{
-		waterDrops.SetActive (false);
+		if (waterDrops)
+			waterDrops.SetActive (false);
 		ResetButton.GetComponent<Animation> ().Stop ("ResetBtnAnim");
 		isInWater = false;
 		CancelInvoke ("ReSETClick");
@@ -296,7 +297,8 @@ public class ControlScript : MonoBehaviour
 		RingCamera = newVehicleScript.ringCamera;
 		if (PlayerPrefs.GetInt ("SoundOn") == 3)
 			Controller.GameSounds.ButtonAudioSource.Play ();
-		waterDrops.SetActive (false);
+		if (waterDrops)
+			waterDrops.SetActive (false);
 		// Cancelling here keeps a pending timed reset from moving the vehicle a second time.
 		CancelInvoke ("ReSETClick");
 		isInWater = false;

@@ -8,6 +8,7 @@ public class LevelTests
 	{
 		ControlScript control = Play.Start(1);
 		control.boostTypeNum = 2;
+		control.waterDrops = null;
 		Play.Run(0.45f);
 		Assert.Null(control.newVehicle);
 		Play.Run(0.1f);
@@ -65,6 +66,7 @@ public class LevelTests
 	public void RefreshResetsAfterEightSecondsUnlessStopped()
 	{
 		ControlScript control = Play.Start();
+		control.waterDrops = null;
 		Play.Run(0.6f);
 		Transform car = control.newVehicle.transform;
 		Vector3 inWater = new Vector3(5, 0.5f, 80);
