@@ -209,7 +209,6 @@ public class HUDScript : MonoBehaviour
                 stuntIndicate = "Drift: ";
                 stunting = true;
             }
-            stunting = true;
             stuntTimer = 100;
         }
         else if (!targetScript.oneGrounded && !targetScript.crashing)
