@@ -331,9 +331,9 @@ public class ControlScript : MonoBehaviour
 	
 	public void  Update ()
 	{
-		// Milliseconds scaled by timeScale, e.g. 0.016 s at scale 1 gives 16 and a paused game
-		// gives 0. frameDelta ignores the scale.
-		delta = Time.deltaTime * 1000 * Time.timeScale;
+		// Milliseconds scaled by timeScale, which Time.deltaTime already carries, e.g. 0.016 s at
+		// scale 1 gives 16 and a paused game gives 0.
+		delta = Time.deltaTime * 1000;
 		frameDelta = Time.deltaTime * 1000;
 		
 		if(Input.GetButtonDown(restartButton))
