@@ -352,7 +352,7 @@ public class ControlScript : MonoBehaviour
 			{
 				Quaternion spawnRotation = spawnPointSet[GameConstants.LevelNo].rotation;
 				newVehicle.GetComponent<Rigidbody>().MovePosition(spawnPointSet[GameConstants.LevelNo].position);
-				newVehicle.GetComponent<Rigidbody>().MoveRotation(Quaternion.LookRotation(new Vector3(spawnRotation.x, spawnRotation.y, spawnRotation.z), Vector3.up));
+				newVehicle.GetComponent<Rigidbody>().MoveRotation(spawnRotation);
 				newVehicle.GetComponent<Rigidbody>().velocity = Vector3.zero;
 				newVehicle.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 				ReSETClick();
@@ -492,7 +492,7 @@ public class ControlScript : MonoBehaviour
 			{
 				vehicle = vehicles[vehicleIndex];
 				Quaternion spawnRotation = spawnPointSet[GameConstants.LevelNo].rotation;
-				newVehicle = (GameObject)Instantiate(vehicle, spawnPointSet[GameConstants.LevelNo].position, Quaternion.LookRotation(new Vector3(spawnRotation.x, spawnRotation.y, spawnRotation.z), Vector3.up)) as GameObject;
+				newVehicle = (GameObject)Instantiate(vehicle, spawnPointSet[GameConstants.LevelNo].position, spawnRotation) as GameObject;
 				newVehicleScript = (VehicleParent)newVehicle.GetComponent(typeof(VehicleParent));
 				newVehicleScript.autoShift = automaticShift;
 				newVehicleScript.boostType = boostType;
