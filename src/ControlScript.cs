@@ -1,10 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityScript.Lang;
-using Extensions = UnityScript.Lang.Extensions;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
 [System.Serializable]
 public class ControlScript : MonoBehaviour

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -148,7 +147,7 @@ public class HUDScript : MonoBehaviour
         animator = (Animator) FuelIndicator.GetComponent(typeof (Animator));
         PlayerPrefs.SetInt("Fuel", 100);
         fuel = PlayerPrefs.GetInt("Fuel");
-        FuelText.text = RuntimeServices.op_Addition(string.Empty, fuel);
+        FuelText.text = fuel.ToString();
         FuelIndicator.SetActive(true);
         animator.SetBool("lowFuel", false);
     }
@@ -169,7 +168,7 @@ public class HUDScript : MonoBehaviour
         }
         if (fuel <= 10)
             FuelMeter.animation.Play("PopUpCash");
-        FuelText.text = RuntimeServices.op_Addition(string.Empty, fuel);
+        FuelText.text = fuel.ToString();
         PlayerPrefs.SetInt("Fuel", fuel);
         // Exactly 30 changes neither flag, so the low-fuel state keeps whatever it had when fuel
         // reached 30.
@@ -308,7 +307,7 @@ public class HUDScript : MonoBehaviour
         // Negative gears show as R, and gear 0 shows as N.
         gearText.text = targetScript.gear <= 0 ? targetScript.gear != 0 ? "R" : "N" : targetScript.gear.ToString();
         if (gearShadow) gearShadowText.text = gearText.text;
-        chainNumberText.text = RuntimeServices.op_Addition("x", targetScript.boostChain.ToString());
+        chainNumberText.text = "x" + targetScript.boostChain.ToString();
         if (chainNumberShadow) chainNumberShadowText.text = chainNumberText.text;
         if (stunting)
         {
@@ -316,17 +315,11 @@ public class HUDScript : MonoBehaviour
             // shows the stunt before the current one.
             if (!wasStunting) stuntTextPrev = stuntScoreText.text;
             // Jumps report the larger of air distance and air height.
-            stuntScoreText.text = RuntimeServices.op_Addition(stuntIndicate,
-                                                              !(stuntIndicate == "Drift: ")
-                                                                  ?
-                                                                      RuntimeServices.op_Addition(
-                                                                          Mathf.Round(
-                                                                              Mathf.Max(targetScript.airDistance,
-                                                                                        targetScript.airHeight)*distUnit)
-                                                                              .ToString("n0"), distUnit2)
-                                                                  : RuntimeServices.op_Addition(
-                                                                        Mathf.Round(targetScript.driftDist*distUnit)
-                                                                            .ToString("n0"), distUnit2));
+            stuntScoreText.text = stuntIndicate +
+                                  (!(stuntIndicate == "Drift: ")
+                                       ? Mathf.Round(Mathf.Max(targetScript.airDistance, targetScript.airHeight)*distUnit)
+                                             .ToString("n0") + distUnit2
+                                       : Mathf.Round(targetScript.driftDist*distUnit).ToString("n0") + distUnit2);
         }
         else if (targetScript.crashing && (stuntIndicate == "Jump: "))
             stuntScoreText.text = "Crashed";
@@ -404,19 +397,14 @@ public class HUDScript : MonoBehaviour
             vector.y = totalScale;
             stuntScoreShadowSmall3.localPosition = vector;
         }
-        totalScoreText.text = RuntimeServices.op_Addition("Score: ", targetScript.score.ToString("n0"));
+        totalScoreText.text = "Score: " + targetScript.score.ToString("n0");
         // " x " and the chain count are appended only for boost types 1 and 3 with a chain above
         // 0.
-        tempScoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Stunt: ",
-                                                                                     targetScript.tempScore.ToString(
-                                                                                         "n0")),
-                                                         !(((targetScript.boostType == 1) ||
-                                                            (targetScript.boostType == 3)) &&
-                                                         (targetScript.boostChain > 0))
-                                                             ? string.Empty
-                                                             : RuntimeServices.op_Addition(" x ",
-                                                                                           targetScript.boostChain.ToString
-                                                                                               ("n0")));
+        tempScoreText.text = "Stunt: " + targetScript.tempScore.ToString("n0") +
+                             (!(((targetScript.boostType == 1) || (targetScript.boostType == 3)) &&
+                                (targetScript.boostChain > 0))
+                                  ? string.Empty
+                                  : " x " + targetScript.boostChain.ToString("n0"));
         if (totalScoreShadow0 && totalScoreShadow1 && totalScoreShadow2 && totalScoreShadow3)
         {
             totalScoreShadow0Text.text = totalScoreText.text;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class ScreenPositionHelper : MonoBehaviour

@@ -377,21 +377,3 @@ namespace UnityEngine.EventSystems
 	{
 	}
 }
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, object rhs)
-		{
-			return lhs + rhs;
-		}
-	}
-}
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-	}
-}
