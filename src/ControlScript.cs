@@ -63,7 +63,7 @@ public class ControlScript : MonoBehaviour
 	[System.NonSerialized]
 	public static Material[] boostMaterials;
 	
-	public float fallLimit = (-300);
+	public float fallLimit = -300;
 	
 	[System.NonSerialized]
 	public static Transform tireMark;
@@ -488,7 +488,7 @@ public class ControlScript : MonoBehaviour
 			{
 				vehicle = vehicles[vehicleIndex];
 				Quaternion spawnRotation = spawnPointSet[GameConstants.LevelNo].rotation;
-				newVehicle = (GameObject)Instantiate(vehicle, spawnPointSet[GameConstants.LevelNo].position, spawnRotation) as GameObject;
+				newVehicle = (GameObject)Instantiate(vehicle, spawnPointSet[GameConstants.LevelNo].position, spawnRotation);
 				newVehicleScript = (VehicleParent)newVehicle.GetComponent(typeof(VehicleParent));
 				newVehicleScript.autoShift = automaticShift;
 				newVehicleScript.boostType = boostType;

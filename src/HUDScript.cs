@@ -132,10 +132,10 @@ public class HUDScript : MonoBehaviour
         else
             tempBoostMeter.gameObject.SetActive(false);
         // A drift of 100 reads as 100 m with metric units, or 109 yds without.
-        distUnit = ControlScript.metricUnits ? ((float) 1) : ((float) 1.094);
+        distUnit = ControlScript.metricUnits ? 1f : 1.094f;
         distUnit2 = ControlScript.metricUnits ? " m" : " yds";
         // A raw speed of 20 shows as 72 with metric units, or 45 without.
-        speedUnit = ControlScript.metricUnits ? ((float) 3.599) : ((float) 2.237);
+        speedUnit = ControlScript.metricUnits ? 3.599f : 2.237f;
     }
 
     /// <summary>
@@ -345,7 +345,7 @@ public class HUDScript : MonoBehaviour
         }
         else
         {
-            stuntPos = Mathf.Lerp(stuntPos, ((float) 0), 0.01f*ControlScript.delta);
+            stuntPos = Mathf.Lerp(stuntPos, 0, 0.01f*ControlScript.delta);
             stuntScoreSmallText.text = stuntTextPrev;
             if (stuntScoreShadowSmall0 && stuntScoreShadowSmall1 && stuntScoreShadowSmall2 && stuntScoreShadowSmall3)
             {
