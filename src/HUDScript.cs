@@ -180,13 +180,11 @@ public class HUDScript : MonoBehaviour
 
     public virtual void Update()
     {
-        var xRat = default(float);
-        var yRat = default(float);
         // This is the ratio of a 1920x1080 reference to the current screen, kept within 1..2, and
         // it scales the shadow offsets below. A 1280-wide screen gives 1.5, so the offsets become
         // 0.018. Screens wider than 1920 stay at 1.
-        xRat = Mathf.Clamp(1920/((float) Screen.width), 1, 2);
-        yRat = Mathf.Clamp(1080/((float) Screen.height), 1, 2);
+        float xRat = Mathf.Clamp(1920/((float) Screen.width), 1, 2);
+        float yRat = Mathf.Clamp(1080/((float) Screen.height), 1, 2);
         // Set to 100 on every update while a stunt runs, then counts down by 0.02 per unit of
         // delta. It takes 5000 units of delta to reach 0, after which the stunt text starts to go
         // away.
@@ -279,27 +277,24 @@ public class HUDScript : MonoBehaviour
                                                                     initialBoostColor.b - 0.15f +
                                                                     0.05f*Mathf.Abs(timeSin), 1), 0.02f*ControlScript.delta));
         }
-        var rpmRat = default(float);
         // Skipped while paused, because at timeScale 0 the denominator below is zero.
         if (targetScript.hasEngine && !(Time.timeScale <= 0))
         {
-            rpmRat = default(float);
             // Maps engine pitch onto 0..1 between the scaled min and max pitch. With min 1, max 3,
             // timeScale 1 and pitch 2, this gives 0.5, which means a cutoff of 0.5 and a color of
             // (0.6, 0.8, about 0.1).
-            rpmRat = (targetScript.engine.pitch - targetScript.minPitch*Time.timeScale)/
-                     (targetScript.maxPitch*Time.timeScale - targetScript.minPitch*Time.timeScale);
+            float rpmRat = (targetScript.engine.pitch - targetScript.minPitch*Time.timeScale)/
+                           (targetScript.maxPitch*Time.timeScale - targetScript.minPitch*Time.timeScale);
             rpmMeter.renderer.material.SetFloat("_Cutoff", 1 - rpmRat);
             rpmMeter.renderer.material.SetColor("_Color",
                                                 new Color(rpmRat*1.2f, Mathf.Max(1.2f - rpmRat, 0.2f) + 0.1f,
                                                           0.1f + timeSin*0.1f*rpmRat, 1));
         }
-        var totalSpeed = default(float);
         // In the air the full velocity is shown. On the ground it shows the larger of forward and
         // side speed, so a sideways slide still reads as speed.
-        totalSpeed = !targetScript.oneGrounded
-                         ? targetScript.velMag
-                         : Mathf.Max(Mathf.Abs(targetScript.forwardSpeed), Mathf.Abs(targetScript.sideSpeed));
+        float totalSpeed = !targetScript.oneGrounded
+                               ? targetScript.velMag
+                               : Mathf.Max(Mathf.Abs(targetScript.forwardSpeed), Mathf.Abs(targetScript.sideSpeed));
         FuelConsumptions(totalSpeed);
         // Capped at 9999 so the readout never exceeds four digits.
         speedometerText.text = Mathf.Min(9999, Mathf.Round(totalSpeed*speedUnit)).ToString();
@@ -355,46 +350,37 @@ public class HUDScript : MonoBehaviour
                 stuntScoreSmallShadow3Text.text = stuntTextPrev;
             }
         }
-        var totalScale = default(float);
         Vector3 vector;
         if (stuntScoreShadow0 && stuntScoreShadow1 && stuntScoreShadow2 && stuntScoreShadow3)
         {
             // The four copies sit right of, below, left of and above the text, offset by 0.012 *
             // xRat, to form an outline.
-            totalScale = 0.012f*xRat;
             vector = stuntScoreShadow0.localPosition;
-            vector.x = totalScale;
+            vector.x = 0.012f*xRat;
             stuntScoreShadow0.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = stuntScoreShadow1.localPosition;
-            vector.y = totalScale;
+            vector.y = -0.012f*xRat;
             stuntScoreShadow1.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = stuntScoreShadow2.localPosition;
-            vector.x = totalScale;
+            vector.x = -0.012f*xRat;
             stuntScoreShadow2.localPosition = vector;
-            totalScale = 0.012f*xRat;
             vector = stuntScoreShadow3.localPosition;
-            vector.y = totalScale;
+            vector.y = 0.012f*xRat;
             stuntScoreShadow3.localPosition = vector;
         }
         if (stuntScoreShadowSmall0 && stuntScoreShadowSmall1 && stuntScoreShadowSmall2 && stuntScoreShadowSmall3)
         {
-            totalScale = 0.012f*xRat;
             vector = stuntScoreShadowSmall0.localPosition;
-            vector.x = totalScale;
+            vector.x = 0.012f*xRat;
             stuntScoreShadowSmall0.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = stuntScoreShadowSmall1.localPosition;
-            vector.y = totalScale;
+            vector.y = -0.012f*xRat;
             stuntScoreShadowSmall1.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = stuntScoreShadowSmall2.localPosition;
-            vector.x = totalScale;
+            vector.x = -0.012f*xRat;
             stuntScoreShadowSmall2.localPosition = vector;
-            totalScale = 0.012f*xRat;
             vector = stuntScoreShadowSmall3.localPosition;
-            vector.y = totalScale;
+            vector.y = 0.012f*xRat;
             stuntScoreShadowSmall3.localPosition = vector;
         }
         totalScoreText.text = "Score: " + targetScript.score.ToString("n0");
@@ -411,21 +397,17 @@ public class HUDScript : MonoBehaviour
             totalScoreShadow1Text.text = totalScoreText.text;
             totalScoreShadow2Text.text = totalScoreText.text;
             totalScoreShadow3Text.text = totalScoreText.text;
-            totalScale = 0.012f*xRat;
             vector = totalScoreShadow0.localPosition;
-            vector.x = totalScale;
+            vector.x = 0.012f*xRat;
             totalScoreShadow0.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = totalScoreShadow1.localPosition;
-            vector.y = totalScale;
+            vector.y = -0.012f*xRat;
             totalScoreShadow1.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = totalScoreShadow2.localPosition;
-            vector.x = totalScale;
+            vector.x = -0.012f*xRat;
             totalScoreShadow2.localPosition = vector;
-            totalScale = 0.012f*xRat;
             vector = totalScoreShadow3.localPosition;
-            vector.y = totalScale;
+            vector.y = 0.012f*xRat;
             totalScoreShadow3.localPosition = vector;
         }
         if (tempScoreShadow0 && tempScoreShadow1 && tempScoreShadow2 && tempScoreShadow3)
@@ -434,21 +416,17 @@ public class HUDScript : MonoBehaviour
             tempScoreShadow1Text.text = tempScoreText.text;
             tempScoreShadow2Text.text = tempScoreText.text;
             tempScoreShadow3Text.text = tempScoreText.text;
-            totalScale = 0.012f*xRat;
             vector = tempScoreShadow0.localPosition;
-            vector.x = totalScale;
+            vector.x = 0.012f*xRat;
             tempScoreShadow0.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = tempScoreShadow1.localPosition;
-            vector.y = totalScale;
+            vector.y = -0.012f*xRat;
             tempScoreShadow1.localPosition = vector;
-            totalScale = -0.012f*xRat;
             vector = tempScoreShadow2.localPosition;
-            vector.x = totalScale;
+            vector.x = -0.012f*xRat;
             tempScoreShadow2.localPosition = vector;
-            totalScale = 0.012f*xRat;
             vector = tempScoreShadow3.localPosition;
-            vector.y = totalScale;
+            vector.y = 0.012f*xRat;
             tempScoreShadow3.localPosition = vector;
         }
     }

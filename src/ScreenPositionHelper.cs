@@ -13,10 +13,7 @@ public class ScreenPositionHelper : MonoBehaviour
 	/// </summary>
 	public static Vector2 NormalViewPos(Vector2 pos)
 	{
-		Vector2 result;
-		result = default(Vector2);
-		result = new Vector2(pos.x * Screen.width, pos.y * Screen.height);
-		return (Vector2)result;
+		return new Vector2(pos.x * Screen.width, pos.y * Screen.height);
 	}
 	
 	public void  Main (){}
