@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class ScreenPositionHelper : MonoBehaviour
 {
-	public ScreenPositionHelper()
-	{
-	}
-
 	/// <summary>
 	/// Maps a 0..1 viewport position to pixels without clamping, e.g. (0.5, 0.25) on 1920x1080
 	/// gives (960, 270).
