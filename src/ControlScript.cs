@@ -194,7 +194,7 @@ public class ControlScript : MonoBehaviour
 	public void  Start ()
 	{
 		 
-		float f = float.PositiveInfinity;
+		float unlimitedFrameRate = float.PositiveInfinity;
 		if (waterDrops)
 			waterDrops.SetActive(false);
 		// The saved menu choice is offset by 13 to index vehicles, so a saved 0 (also the default
@@ -268,7 +268,7 @@ public class ControlScript : MonoBehaviour
 		{
 			hudScript = (HUDScript)hud.GetComponent(typeof(HUDScript));
 		}
-		Application.targetFrameRate = (int)f;
+		Application.targetFrameRate = (int)unlimitedFrameRate;
 		// Nothing spawns before this fires, because OnGUI waits for vehicleIndex to leave -1.
 		Invoke("StartGame", 0.5f);
 
