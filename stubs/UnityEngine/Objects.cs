@@ -370,10 +370,3 @@ namespace UnityEngine.UI
 		public string text;
 	}
 }
-
-namespace UnityEngine.EventSystems
-{
-	public class EventSystem : MonoBehaviour
-	{
-	}
-}
